@@ -4,7 +4,6 @@
  * the window.
  */
 using Newtonsoft.Json;
-using Serenity.Data;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 

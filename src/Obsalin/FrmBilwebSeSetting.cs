@@ -1,6 +1,4 @@
 using System;
-using Serenity;
-using Serenity.Services;
 using Sunny.UI;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,11 +8,8 @@ using Mapster;
 using Microsoft.Web.WebView2.Core;
 using Microsoft.Web.WebView2.WinForms;
 using Newtonsoft.Json;
-using Sunny.UI.Win32;
 using System.ComponentModel;
 using System.Net.Http;
-using Microsoft.Web.WebView2.DevToolsProtocolExtension;
-using WebView2.DevTools.Dom;
 using Z.ExtensionMethods;
 using Timer = System.Threading.Timer;
 
