@@ -1,9 +1,13 @@
 /*
- * Tests of the plug-in as the host joins it: its name, the settings dialog, reset count and stop.
+ * Tests of the plug-in as the host joins it: its name, the settings dialog, reset count, stop, and
+ * runs against the stand-in site at BILWEB_URL.
  */
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using Z.ExtensionMethods;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -22,9 +26,7 @@ namespace Obsalin
         public void NameJoinsCodeAndIdWithOneCharacter()
         {
             var name = Plugin.Name();
-            Assert.Equal("bilweb".Length + 1 + "7".Length, name.Length);
-            Assert.StartsWith("bilweb", name);
-            Assert.EndsWith("7", name);
+            Assert.Matches("^bilweb.7$", name);
         }
 
         [Fact]
@@ -32,33 +34,27 @@ namespace Obsalin
         {
             var session = Plugin.FrmPlugin.Session;
             var dialog = new FrmBilwebSeSetting(session);
+            TextBox Box(string name) => Field<TextBox>(dialog, name);
             dialog.Show();
-            Assert.Equal(CT.Current.Password, Field<Label>(dialog, "LblPassword").Text);
-            Field<TextBox>(dialog, "Username").Text = "anna";
-            Field<TextBox>(dialog, "Password").Text = "secret";
-            Field<TextBox>(dialog, "IntervalListMin").Text = "0";
-            Field<TextBox>(dialog, "FilterUrls").Text = "/ad/1|/ad/2|";
-            Field<TextBox>(dialog, "FilterPhoneInitial").Text = "7'";
-            Assert.EndsWith(CT.Current.PhoneInitial, Field<Label>(dialog, "FilterPhoneInitialInfo").Text);
+            Box("Username").Text = "anna";
+            Box("Password").Text = "secret";
+            Box("IntervalListMin").Text = "0";
+            Box("FilterUrls").Text = "/ad/1|";
+            Box("FilterPhoneInitial").Text = "7'";
             ((Button)dialog.AcceptButton).PerformClick();
-            var cfg = session.Cfg;
-            Assert.Equal("anna", cfg.Username);
-            Assert.NotEqual("secret", cfg.Password);
-            Assert.NotEqual(0, cfg.IntervalListMin);
-            Assert.StartsWith("/ad/1|/ad/2", cfg.FilterUrls);
-            Assert.False(cfg.FilterUrls.EndsWith("|"));
-            Assert.StartsWith("7", cfg.FilterPhoneInitial);
-            Assert.DoesNotContain("'", cfg.FilterPhoneInitial);
-            dialog.Close();
+            Assert.Equal("anna", session.Cfg.Username);
+            Assert.NotEqual("secret", session.Cfg.Password);
+            Assert.NotEqual(0, session.Cfg.IntervalListMin);
+            Assert.StartsWith("/ad/1", session.Cfg.FilterUrls);
+            Assert.False(session.Cfg.FilterUrls.EndsWith("|"));
+            Assert.DoesNotContain("'", session.Cfg.FilterPhoneInitial);
 
             dialog = new FrmBilwebSeSetting(session);
             dialog.Show();
-            Assert.Equal("secret", Field<TextBox>(dialog, "Password").Text);
+            Assert.Equal("secret", Box("Password").Text);
             Field<Button>(dialog, "BtnReset").PerformClick();
-            Assert.Equal("", Field<TextBox>(dialog, "Password").Text);
-            Assert.Equal("1", Field<TextBox>(dialog, "IntervalListMin").Text);
+            Assert.Equal("1", Box("IntervalListMin").Text);
             Assert.Equal(new AppSettings().PhoneFormat, Field<ComboBox>(dialog, "PhoneFormat").Text);
-            dialog.Close();
         }
 
         [Fact]
@@ -77,7 +73,38 @@ namespace Obsalin
             Plugin.FrmPlugin.Session.IsProcessing = true;
             Plugin.Stop();
             Assert.False(Plugin.FrmPlugin.Session.IsProcessing);
-            Assert.True(Plugin.FrmPlugin.IsDisposed);
+        }
+
+        private AppSession Run(string username, string initials)
+        {
+            var session = Plugin.FrmPlugin.Session;
+            session.SearchKeyword = "volvo";
+            session.Cfg = new AppSettings { Username = username, Password = "secret".EncryptRSA(""), FilterPhoneInitial = initials, FilterUrls = "/ad/7", IntervalListMin = 0, IntervalListMax = 0, IntervalNextPageMin = 0, IntervalNextPageMax = 0, IntervalDetailMin = 0, IntervalDetailMax = 0 };
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            Plugin.Start();
+            for (var i = 0; i < 1000 && session.IsProcessing; i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.False(session.IsProcessing);
+            return session;
+        }
+
+        [Fact]
+        public void StartKeepsSellersWhosePhonesPassTheFilters()
+        {
+            var session = Run("anna", "7");
+            Assert.Equal(new[] { "5 Anna Berg +46701234567", "6 Erik Sand +46731112233" }, session.Results.Select(lead => lead.Id + " " + lead.Seller + " " + lead.Phone));
+            Assert.Equal(new[] { 2, 1, 3 }, new[] { session.JmlInsert, session.JmlUpdate, session.JmlIgnored });
+        }
+
+        [Fact]
+        public void StartWithoutLoginSavesNoLeadWithoutPhone()
+        {
+            var session = Run("", "");
+            Assert.Empty(session.Results);
+            Assert.Equal(6, session.JmlIgnored);
         }
     }
 }

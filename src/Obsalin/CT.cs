@@ -7,18 +7,18 @@ namespace Obsalin
 {
     public class CT : BaseConfig<CT>
     {
-        public string Options { get; set; } = "Options";
-        public string Filters { get; set; } = "Filters";
-        public string Login { get; set; } = "Login";
-        public string Username { get; set; } = "Username";
-        public string Password { get; set; } = "Password";
-        public string IsSaveOnlyHasPhone { get; set; } = "Save only leads with a phone";
-        public string Interval { get; set; } = "Interval";
-        public string GetDetail { get; set; } = "Get detail";
-        public string NextPage { get; set; } = "Next page";
-        public string Seconds { get; set; } = "seconds";
-        public string FilterBlockedUrls { get; set; } = "Blocked URLs, separated by |";
-        public string ResetDefault { get; set; } = "Reset default";
-        public string PhoneInitial { get; set; } = "Phone initial";
+        public string Options = "Options";
+        public string Filters = "Filters";
+        public string Login = "Login";
+        public string Username = "Username";
+        public string Password = "Password";
+        public string IsSaveOnlyHasPhone = "Save only leads with a phone";
+        public string Interval = "Interval";
+        public string GetDetail = "Get detail";
+        public string NextPage = "Next page";
+        public string Seconds = "seconds";
+        public string FilterBlockedUrls = "Blocked URLs, separated by |";
+        public string ResetDefault = "Reset default";
+        public string PhoneInitial = "Phone initial";
     }
 }

@@ -1,9 +1,15 @@
 /*
  * The working window of one account: the search keyword, the options, the leads found and their
- * counts.
+ * counts. Start searches the site for the keyword and keeps each ad's seller as a lead.
  */
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
 using System.Windows.Forms;
+using AngleSharp.Html.Parser;
+using Z.ExtensionMethods;
 
 namespace Obsalin
 {
@@ -12,6 +18,8 @@ namespace Obsalin
         public AppSession Session;
         private readonly DataGridView Grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true };
         private readonly Label LblCount = new Label { Dock = DockStyle.Bottom };
+        private readonly HttpClient Http = new HttpClient { BaseAddress = new Uri(AppSettings.BaseUrl) };
+        private static readonly Random Random = new Random();
 
         public FrmBilwebSe(Account account, dynamic frmMenu)
         {
@@ -25,8 +33,75 @@ namespace Obsalin
             ShowData();
         }
 
+        /// <summary>
+        /// Reads list pages from Session.Page on until the target limit, a page with no new ad, or Stop.
+        /// </summary>
         public async void Start()
         {
+            Session.IsProcessing = true;
+            try
+            {
+                var cfg = Session.Cfg;
+                var parser = new HtmlParser();
+                var prefix = StringHelper.GetBetween(cfg.PhoneFormat, "(", ")");
+                var initials = cfg.FilterPhoneInitial.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                if (!string.IsNullOrEmpty(cfg.Username))
+                    await Http.PostAsync("/login", new FormUrlEncodedContent(new Dictionary<string, string> { { "username", cfg.Username }, { "password", cfg.Password.DecryptRSA("") } }));
+                var firstPage = Session.Page;
+                for (var hasNew = true; hasNew && Session.IsProcessing && Session.Results.Count < Session.TargetLimit; Session.Page++)
+                {
+                    if (Session.Page > firstPage && !await Wait(cfg.IntervalNextPageMin, cfg.IntervalNextPageMax)) break;
+                    var list = parser.ParseDocument(await Http.GetStringAsync("/search?q=" + Uri.EscapeDataString(Session.SearchKeyword) + "&page=" + Session.Page));
+                    hasNew = false;
+                    foreach (var link in list.QuerySelectorAll("a.ad"))
+                    {
+                        var target = new LeadTarget { Id = link.GetAttribute("href").Split('/').Last(), Url = new Uri(Http.BaseAddress, link.GetAttribute("href")).ToString() };
+                        if (Session.ListIds.Contains(target.Id)) continue;
+                        if (!Session.IsProcessing || Session.Results.Count >= Session.TargetLimit) break;
+                        hasNew = true;
+                        Session.ListIds.Add(target.Id);
+                        Session.Targets.Add(target);
+                        if (cfg.FilterUrls.Split('|').Any(url => url != "" && target.Url.Contains(url)))
+                        {
+                            Session.JmlIgnored++;
+                            continue;
+                        }
+                        if (!await Wait(cfg.IntervalDetailMin, cfg.IntervalDetailMax)) break;
+                        var ad = parser.ParseDocument(await Http.GetStringAsync(target.Url));
+                        var digits = new string((ad.QuerySelector(".phone")?.TextContent ?? "").Where(char.IsDigit).ToArray());
+                        var phone = digits == "" ? "" : digits[0] == '0' ? prefix + digits.Substring(1) : "+" + digits;
+                        var lead = new Lead { Id = target.Id, Url = target.Url, Seller = ad.QuerySelector(".seller")?.TextContent, Phone = phone };
+                        var same = Session.Results.FindIndex(r => phone != "" && r.Phone == phone);
+                        if (cfg.IsSaveOnlyHasPhone && phone == "" || initials.Length > 0 && !initials.Any(initial => phone.StartsWith(prefix + initial)))
+                            Session.JmlIgnored++;
+                        else if (same >= 0)
+                        {
+                            Session.Results[same] = lead;
+                            Session.JmlUpdate++;
+                        }
+                        else
+                        {
+                            Session.Results.Add(lead);
+                            Session.JmlInsert++;
+                        }
+                        Session.Logs.Add(new Log { Time = DateTime.Now, Message = target.Url + " " + lead.Seller + " " + phone });
+                        ShowData();
+                        if (!await Wait(cfg.IntervalListMin, cfg.IntervalListMax)) break;
+                    }
+                }
+            }
+            catch (Exception exception)
+            {
+                App.Debug(exception.Message, "Error");
+            }
+            Session.IsProcessing = false;
+            ShowData();
+        }
+
+        private async Task<bool> Wait(int min, int max)
+        {
+            await Task.Delay(Random.Next(min, max + 1) * 1000);
+            return Session.IsProcessing;
         }
 
         public void ResetCount()

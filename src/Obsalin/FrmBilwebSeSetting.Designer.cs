@@ -20,7 +20,7 @@ namespace Obsalin
             IsSaveOnlyHasPhone = new UICheckBox { Left = 20, Top = 122, AutoSize = true };
             LblPhoneFormat = new UILabel { Left = 20, Top = 153, AutoSize = true, Text = "Phone format" };
             PhoneFormat = new UIComboBox { Left = 150, Top = 150, Width = 220, DropDownStyle = ComboBoxStyle.DropDownList };
-            PhoneFormat.Items.AddRange(new object[] { "Sverige (+46)", "Norge (+47)", "Danmark (+45)", "Suomi (+358)" });
+            PhoneFormat.Items.AddRange(new object[] { "Sverige (+46)", "Norge (+47)", "Danmark (+45)" });
             LblFilterPhoneInitial = new UILabel { Left = 20, Top = 183, AutoSize = true, Text = "Phone initial" };
             FilterPhoneInitial = new UITextBox { Left = 150, Top = 180, Width = 220 };
             FilterPhoneInitialInfo = new UILabel { Left = 150, Top = 205, AutoSize = true };

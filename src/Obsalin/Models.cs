@@ -15,7 +15,6 @@ namespace Obsalin
     public class Lead
     {
         public string Id { get; set; }
-        public string Title { get; set; }
         public string Seller { get; set; }
         public string Phone { get; set; }
         public string Url { get; set; }
