@@ -45,6 +45,7 @@ namespace Obsalin
                 var parser = new HtmlParser();
                 var prefix = StringHelper.GetBetween(cfg.PhoneFormat, "(", ")");
                 var initials = cfg.FilterPhoneInitial.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                var blockedUrls = cfg.FilterUrls.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
                 if (!string.IsNullOrEmpty(cfg.Username))
                     await Http.PostAsync("/login", new FormUrlEncodedContent(new Dictionary<string, string> { { "username", cfg.Username }, { "password", cfg.Password.DecryptRSA("") } }));
                 var firstPage = Session.Page;
@@ -61,7 +62,7 @@ namespace Obsalin
                         hasNew = true;
                         Session.ListIds.Add(target.Id);
                         Session.Targets.Add(target);
-                        if (cfg.FilterUrls.Split('|').Any(url => url != "" && target.Url.Contains(url)))
+                        if (blockedUrls.Any(url => target.Url.Contains(url)))
                         {
                             Session.JmlIgnored++;
                             continue;
