@@ -118,11 +118,13 @@ namespace Obsalin
                 Session.Cfg.IntervalDetailMin = Convert.ToInt32(IntervalDetailMin.Text);
                 Session.Cfg.IntervalDetailMax = Convert.ToInt32(IntervalDetailMax.Text);
                 Session.Cfg.FilterUrls = FilterUrls.Text;
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
             }
             catch (Exception exception)
             {
                 App.Debug(string.Format(Module1.SERT("ℱ℃℔ℇ⅂ℑℇ№№ℋℌ℅⅂ℑ№ℇℒ⅂ℙ⅒℟⅂⅘⅂ℙ⅓℟", 1369973090), i, exception.Message), Module1.SERT("鷓鷴鷼鷵", 304258458));
+                DialogResult = DialogResult.None;
+                MessageBox.Show(exception.Message);
             }
         }
 
@@ -161,7 +163,7 @@ namespace Obsalin
             LblOptions.Text = K.Options;
             IsSaveOnlyHasPhone.Text = K.IsSaveOnlyHasPhone;
             LblInterval.Text = K.Interval;
-            LblIntervalList.Text = K.GetDetail;
+            LblIntervalList.Text = K.GetList;
             LblIntervalNextPage.Text = K.NextPage;
             LblIntervalDetail.Text = K.GetDetail;
             LblSecond1.Text = K.Seconds;
