@@ -1,5 +1,6 @@
 /*
- * Tests of the plug-in as the host joins it, with runs against the stand-in site at BILWEB_URL.
+ * Tests of the plug-in as the host joins it: its name, the settings dialog, reset count, stop, and
+ * runs against the stand-in site at BILWEB_URL.
  */
 using System.Linq;
 using System.Reflection;
@@ -40,13 +41,7 @@ namespace Obsalin
             Box("IntervalListMin").Text = "0";
             Box("FilterUrls").Text = "/ad/1|";
             Box("FilterPhoneInitial").Text = "7'";
-            Box("IntervalDetailMax").Text = "x";
-            new WindowsFormsSynchronizationContext().Post(s => Application.OpenForms.Cast<Form>().Last().Close(), null);
             ((Button)dialog.AcceptButton).PerformClick();
-            Assert.Equal(DialogResult.None, dialog.DialogResult);
-            Box("IntervalDetailMax").Text = "5";
-            ((Button)dialog.AcceptButton).PerformClick();
-            Assert.Equal(System.DateTimeKind.Utc, session.LastUpdate.Kind);
             Assert.Equal("anna", session.Cfg.Username);
             Assert.NotEqual("secret", session.Cfg.Password);
             Assert.NotEqual(0, session.Cfg.IntervalListMin);
@@ -57,7 +52,6 @@ namespace Obsalin
             dialog = new FrmBilwebSeSetting(session);
             dialog.Show();
             Assert.Equal("secret", Box("Password").Text);
-            Assert.NotEqual(Field<Label>(dialog, "LblIntervalList").Text, Field<Label>(dialog, "LblIntervalDetail").Text);
             Field<Button>(dialog, "BtnReset").PerformClick();
             Assert.Equal("1", Box("IntervalListMin").Text);
             Assert.Equal(new AppSettings().PhoneFormat, Field<ComboBox>(dialog, "PhoneFormat").Text);

@@ -33,6 +33,9 @@ namespace Obsalin
             ShowData();
         }
 
+        /// <summary>
+        /// Reads list pages from Session.Page on until the target limit, a page with no new ad, or Stop.
+        /// </summary>
         public async void Start()
         {
             Session.IsProcessing = true;

@@ -17,6 +17,9 @@ namespace Obsalin
             return text.Substring(Math.Max(0, text.Length - length));
         }
 
+        /// <summary>
+        /// Gives "" when either marker is missing.
+        /// </summary>
         public static string GetBetween(string text, string start, string end)
         {
             int from = text.IndexOf(start);
