@@ -52,7 +52,7 @@ namespace Obsalin
             Controls.Add(Tab1);
             Tab1.BringToFront();
             ClientSize = new System.Drawing.Size(460, 460);
-            Load += FrmInstagramSetting_Load;
+            Load += FrmBilwebSeSetting_Load;
             btnOK.Click += btnOK_Click;
             BtnReset.Click += BtnReset_Click;
             PhoneFormat.SelectedIndexChanged += PhoneFormat_SelectedIndexChanged;
