@@ -174,7 +174,7 @@ namespace Obsalin
 
         public void SetFilterPhoneInitial()
         {
-            var x = Module1.SERT("ᔕᔈᔌᔆᕆᕆ", 1682249022);
+            var info = Module1.SERT("ᔕᔈᔌᔆᕆᕆ", 1682249022);
             try
             {
                 FilterPhoneInitial.Text = FilterPhoneInitial.Text.Replace(Module1.SERT("崟", 1431330104), "");
@@ -191,7 +191,7 @@ namespace Obsalin
                             ListData.Add(prefix + item + Module1.SERT("泣泣", 1335913627));
                         }
 
-                        x = String.Join(Module1.SERT("淡淭", 1304063437), ListData);
+                        info = String.Join(Module1.SERT("淡淭", 1304063437), ListData);
                     }
                 }
             }
@@ -200,7 +200,7 @@ namespace Obsalin
                 App.Debug(Module1.SERT("", 1052728494) + exception.Message, Module1.SERT("À", 1750835574));
             }
 
-            FilterPhoneInitialInfo.Text = x + Module1.SERT("ｯ｡", 1422065473) + BaseConfig<CT>.Current.PhoneInitial;
+            FilterPhoneInitialInfo.Text = info + Module1.SERT("ｯ｡", 1422065473) + BaseConfig<CT>.Current.PhoneInitial;
         }
 
         protected override void Dispose(bool disposing)
