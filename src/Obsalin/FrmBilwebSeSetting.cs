@@ -18,7 +18,7 @@ namespace Obsalin
     public partial class FrmBilwebSeSetting : UIEditForm
     {
         private AppSession Session;
-        private bool SdhInit = false;
+        private bool IsInitialized = false;
         private System.ComponentModel.IContainer components = null;
         private UITabControl Tab1;
         private TabPage TabOptions;
@@ -68,13 +68,13 @@ namespace Obsalin
         private void PhoneFormat_SelectedIndexChanged(object sender, EventArgs e)
         {
             Session.Cfg.PhoneFormat = PhoneFormat.Text;
-            if (SdhInit) SetFilterPhoneInitial();
+            if (IsInitialized) SetFilterPhoneInitial();
         }
 
         private void FrmBilwebSeSetting_Load(object sender, EventArgs e)
         {
             SetCfg(Session.Cfg);
-            SdhInit = true;
+            IsInitialized = true;
             SetFilterPhoneInitial();
         }
 
@@ -129,7 +129,7 @@ namespace Obsalin
 
         private void FilterPhoneInitial_TextChanged(object sender, EventArgs e)
         {
-            if (SdhInit) SetFilterPhoneInitial();
+            if (IsInitialized) SetFilterPhoneInitial();
         }
 
         public void SetCfg(AppSettings cfg)
